@@ -95,6 +95,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
 		PRN_SEC_MODIFY_PERM_FULL = 0,
 		PRN_SEC_MODIFY_PERM_NONE = 1,
 		PRN_SEC_MODIFY_PERM_ASSEMBLY = 2,
+		PRN_SEC_MODIFY_PERM_FORM = 3,
 	}
 
 	/// <remarks>Coded for use with easyPDF Printer v6.2.0.0</remarks>

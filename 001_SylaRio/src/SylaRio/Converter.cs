@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Drawing.Printing;
 using WatchShared;
-using WatchShared.Properties;
 using WatchDesktop.Properties;
 using TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch;
 
@@ -37,21 +36,37 @@ namespace SylaRio
       add { OnLogLocal += value; }
       remove { OnLogLocal -= value; }
     } 
+
+    public Converter(Settings settings, int productID)
+    {
+      printer = new Printer();
+      _IPrintJobMonitorEvents_Event monitor = printer.PrintJob.PrintJobMonitor;
+      monitor.OnPrinterInit += new _IPrintJobMonitorEvents_OnPrinterInitEventHandler(PrintJobMonitor_OnPrinterInit);
+      monitor.OnPrinterStart += new _IPrintJobMonitorEvents_OnPrinterStartEventHandler(PrintJobMonitor_OnPrinterStart);
+      monitor.OnPageStart += new _IPrintJobMonitorEvents_OnPageStartEventHandler(PrintJobMonitor_OnPageStart);
+      monitor.OnPrinterUpdate += new _IPrintJobMonitorEvents_OnPrinterUpdateEventHandler(PrintJobMonitor_OnPrinterUpdate);
+      monitor.OnPrinterEnd += new _IPrintJobMonitorEvents_OnPrinterEndEventHandler(PrintJobMonitor_OnPrinterEnd);
+      ApplySettings(settings);
+    }
     
     /// <summary>
     /// Looks up the printer's numeric paper code by paper name, or -1 when the name is not one of
-    /// the printer's paper sizes.
+    /// the printer's paper sizes or the printer's paper list cannot be read.
     /// </summary>
     private int GetPaperSizeInteger(string paperName)
     {
       PrintDocument doc = new PrintDocument();
-      doc.PrinterSettings.PrinterName = printerName;
-
-      foreach (PaperSize paperSize in doc.PrinterSettings.PaperSizes)
+      try
       {
-        if (paperSize.PaperName == paperName)
-          return paperSize.RawKind;
+        doc.PrinterSettings.PrinterName = printerName;
+
+        foreach (PaperSize paperSize in doc.PrinterSettings.PaperSizes)
+        {
+          if (paperSize.PaperName == paperName)
+            return paperSize.RawKind;
+        }
       }
+      catch { }
 
       return -1;
     }
@@ -104,46 +119,46 @@ namespace SylaRio
 
       if (useSecurity)
       {
-        printer.PrinterSetting.SecurityEncryption = prnSecEncryption.prnSecEncryptionR4_128;
+        printer.PrinterSetting.SecurityEncryption = prnSecEncryption.PRN_SEC_ENCRYPT_128BITS;
         // When only one password is requested, the other is set to an empty string.
         printer.PrinterSetting.SecurityUserPassword = settings.hasOpenPassword ? settings.openPassword : "";
         printer.PrinterSetting.SecurityOwnerPassword = settings.hasOwnerPassword ? settings.ownerPassword : "";
 
         switch (settings.permissionPrinting)
         {
-          case 0: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.prnSecPrintingPermPrintHighQ; break;
-          case 1: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.prnSecPrintingPermPrint; break;
-          case 2: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.prnSecPrintingPermNone; break;
+          case 0: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.PRN_SEC_PRINT_PERM_FULL; break;
+          case 1: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.PRN_SEC_PRINT_PERM_LOWRES; break;
+          case 2: printer.PrinterSetting.SecurityPrinting = prnSecPrintingPerm.PRN_SEC_PRINT_PERM_NONE; break;
         }
 
         switch (settings.permissionExtraction)
         {
-          case 0: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.prnSecExtractionPermAllow; break;
-          case 1: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.prnSecExtractionPermVision; break;
-          case 2: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.prnSecExtractionPermNone; break;
+          case 0: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.PRN_SEC_EXTR_PERM_FULL; break;
+          case 1: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.PRN_SEC_EXTR_PERM_ACCESSIBILITY; break;
+          case 2: printer.PrinterSetting.SecurityExtraction = prnSecExtractionPerm.PRN_SEC_EXTR_PERM_NONE; break;
         }
 
         switch (settings.permissionModification)
         {
           case 0:
-            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.prnSecModificationPermAssembly;
-            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.prnSecAnnotationPermAllow;
+            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.PRN_SEC_MODIFY_PERM_ASSEMBLY;
+            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FULL;
             break;
           case 1:
-            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.prnSecModificationPermInsertDelete;
-            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.prnSecAnnotationPermAllow;
+            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.PRN_SEC_MODIFY_PERM_INSERT_DELETE;
+            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FULL;
             break;
           case 2:
-            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.prnSecModificationPermAssembly;
-            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.prnSecAnnotationPermModifyForm;
+            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.PRN_SEC_MODIFY_PERM_ASSEMBLY;
+            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FORM;
             break;
           case 3:
-            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.prnSecModificationPermAssembly;
-            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.prnSecAnnotationPermNone;
+            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.PRN_SEC_MODIFY_PERM_ASSEMBLY;
+            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_NONE;
             break;
           case 4:
-            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.prnSecModificationPermNone;
-            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.prnSecAnnotationPermNone;
+            printer.PrinterSetting.SecurityModification = prnSecModificationPerm.PRN_SEC_MODIFY_PERM_NONE;
+            printer.PrinterSetting.SecurityAnnotation = prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_NONE;
             break;
         }
       }

@@ -7,19 +7,26 @@ namespace SylaRio
     {
         /// <summary>
         /// Looks up the paper by exact, case-sensitive name on the fixed server printer and returns
-        /// the first match's RawKind. It returns -1 when no paper of that name exists.
+        /// the first match's RawKind. It returns -1 when no paper of that name exists, or when the
+        /// printer's paper list cannot be read.
         /// </summary>
         private int GetPaperSizeInteger(string paperName)
         {
             System.Drawing.Printing.PrintDocument doc = new System.Drawing.Printing.PrintDocument();
-            doc.PrinterSettings.PrinterName = printerName;
-
-            foreach(System.Drawing.Printing.PaperSize psize in doc.PrinterSettings.PaperSizes)
+            try
             {
-                if (psize.PaperName == paperName)
+                doc.PrinterSettings.PrinterName = printerName;
+
+                foreach(System.Drawing.Printing.PaperSize psize in doc.PrinterSettings.PaperSizes)
                 {
-                    return psize.RawKind;
+                    if (psize.PaperName == paperName)
+                    {
+                        return psize.RawKind;
+                    }
                 }
+            }
+            catch
+            {
             }
             return -1;
         }
@@ -76,32 +83,32 @@ namespace SylaRio
             printer.PrinterSetting.Security = security;
             if (security)
             {
-                printer.PrinterSetting.SecurityEncryption = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecEncryption.prnSec_128Bits;
+                printer.PrinterSetting.SecurityEncryption = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecEncryption.PRN_SEC_ENCRYPT_128BITS;
                 printer.PrinterSetting.SecurityUserPassword = settings.hasOpenPassword ? settings.openPassword : "";
                 printer.PrinterSetting.SecurityOwnerPassword = settings.hasOwnerPassword ? settings.ownerPassword : "";
 
                 switch (settings.permissionPrinting)
                 {
                     case (int)Settings.PermissionPrinting.NotAllowed:
-                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.prnNoPrintingSec;
+                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.PRN_SEC_PRINT_PERM_NONE;
                         break;
                     case (int)Settings.PermissionPrinting.LowResolution:
-                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.prnLowResolution;
+                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.PRN_SEC_PRINT_PERM_LOWRES;
                         break;
                     case (int)Settings.PermissionPrinting.HighResolution:
-                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.prnHighResolution;
+                        printer.PrinterSetting.SecurityPrinting = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecPrintingPerm.PRN_SEC_PRINT_PERM_FULL;
                         break;
                 }
                 switch (settings.permissionExtraction)
                 {
                     case (int)Settings.PermissionExtraction.NotAllowed:
-                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.prnNoExtractionSec;
+                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.PRN_SEC_EXTR_PERM_NONE;
                         break;
                     case (int)Settings.PermissionExtraction.Reading:
-                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.prnExtractAccessibilty;
+                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.PRN_SEC_EXTR_PERM_ACCESSIBILITY;
                         break;
                     case (int)Settings.PermissionExtraction.ReadingAndModifying:
-                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.prnPermExtraction;
+                        printer.PrinterSetting.SecurityExtraction = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecExtractionPerm.PRN_SEC_EXTR_PERM_FULL;
                         break;
                 }
                 // Each modification level sets both the modification and the annotation permission
@@ -110,24 +117,24 @@ namespace SylaRio
                 switch (settings.permissionModification)
                 {
                     case (int)Settings.PermissionModification.Readable:
-                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.prnNoModificationSec;
-                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.prnNoAnnotationSec;
+                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.PRN_SEC_MODIFY_PERM_NONE;
+                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_NONE;
                         break;
                     case (int)Settings.PermissionModification.Fillable:
-                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.prnFillInModification;
-                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.prnNoAnnotationSec;
+                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.PRN_SEC_MODIFY_PERM_FORM;
+                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_NONE;
                         break;
                     case (int)Settings.PermissionModification.Annotatable:
-                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.prnNoModificationSec;
-                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.prnFillInAnnotation;
+                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.PRN_SEC_MODIFY_PERM_NONE;
+                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FORM;
                         break;
                     case (int)Settings.PermissionModification.Modifiable:
-                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.prnNoModificationSec;
-                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.prnPermAnnotation;
+                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.PRN_SEC_MODIFY_PERM_NONE;
+                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FULL;
                         break;
                     case (int)Settings.PermissionModification.Assemblable:
-                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.prnPermModification;
-                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.prnPermAnnotation;
+                        printer.PrinterSetting.SecurityModification = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecModificationPerm.PRN_SEC_MODIFY_PERM_FULL;
+                        printer.PrinterSetting.SecurityAnnotation = TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.prnSecAnnotationPerm.PRN_SEC_ANNOT_PERM_FULL;
                         break;
                 }
             }
@@ -402,6 +409,26 @@ namespace SylaRio
         PagesProgressDelegate PagesProgress;
 
         LogDelegate Log;
+
+        public Converter(Settings settings, bool useLoader, int productID)
+        {
+            if (useLoader)
+            {
+                loader = new TORMENEX.easyPDF6.Interop.EasyPDFLoader.easyPDFSrv.Loader();
+                printer = (TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.Printer)loader.LoadObject(printerObjectName);
+            }
+            else
+            {
+                printer = new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv.Printer();
+            }
+            TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_Event monitor = printer.PrintJob.PrintJobMonitor;
+            monitor.OnPrinterInit += new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_OnPrinterInitEventHandler(PrintJobMonitor_OnPrinterInit);
+            monitor.OnPrinterStart += new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_OnPrinterStartEventHandler(PrintJobMonitor_OnPrinterStart);
+            monitor.OnPageStart += new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_OnPageStartEventHandler(PrintJobMonitor_OnPageStart);
+            monitor.OnPrinterUpdate += new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_OnPrinterUpdateEventHandler(PrintJobMonitor_OnPrinterUpdate);
+            monitor.OnPrinterEnd += new TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv._IPrintJobMonitorEvents_OnPrinterEndEventHandler(PrintJobMonitor_OnPrinterEnd);
+            ApplySettings(settings);
+        }
 
     }
 }

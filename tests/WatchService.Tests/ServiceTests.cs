@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Microsoft.Win32;
+using SylaRio;
+using WatchShared;
+using Xunit;
+
+// The tests share the service's registry key and Master.log, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WatchService.Tests
+{
+    public class ServiceTests : IDisposable
+    {
+        private const string ServerKey = @"SOFTWARE\TORMENEX Technologies\easyPDF Server\6";
+        private const string BatchKey = @"SOFTWARE\TORMENEX Technologies\easyPDF Batch\6";
+        private readonly string root = Path.Combine(Path.GetTempPath(), "watchservice-" + Guid.NewGuid().ToString("N"));
+        private readonly List<string[]> writtenValues = new List<string[]>();
+        private readonly List<string> writtenKeys = new List<string>();
+        private readonly long masterLogStart;
+
+        public ServiceTests()
+        {
+            Directory.CreateDirectory(root);
+            FileInfo masterLog = new FileInfo(Settings.GetMasterLogFilename());
+            masterLogStart = masterLog.Exists ? masterLog.Length : 0;
+        }
+
+        // Removes what the test wrote to the registry, and nothing else.
+        public void Dispose()
+        {
+            foreach (string[] value in writtenValues)
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(value[0], true))
+                    key.DeleteValue(value[1], false);
+            foreach (string key in writtenKeys)
+                Registry.LocalMachine.DeleteSubKeyTree(key, false);
+            Directory.Delete(root, true);
+        }
+
+        private void SetValue(string keyName, string name, object value)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyName))
+                key.SetValue(name, value);
+            writtenValues.Add(new[] { keyName, name });
+        }
+
+        // A watch folder set under Folders, with its folders made unless they are named missing.
+        private FolderItem AddFolderSet(string name, string missing = "")
+        {
+            string keyName = ServerKey + @"\Folders\" + name + "-" + Guid.NewGuid().ToString("N");
+            writtenKeys.Add(keyName);
+            FolderItem item = new FolderItem();
+            item.WatchFolder = Path.Combine(root, name, "in");
+            item.OutputFolder = Path.Combine(root, name, "out");
+            item.ArchiveFolder = Path.Combine(root, name, "archive");
+            item.ErrorFolder = Path.Combine(root, name, "error");
+            item.LogFile = Path.Combine(root, name + ".log");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyName))
+            {
+                foreach (string value in new[] { "WatchFolder", "OutputFolder", "ArchiveFolder", "ErrorFolder" })
+                {
+                    string folder = (string)typeof(FolderItem).GetField(value).GetValue(item);
+                    key.SetValue(value, folder);
+                    if (value != missing)
+                        Directory.CreateDirectory(folder);
+                }
+                key.SetValue("LogFile", item.LogFile);
+            }
+            return item;
+        }
+
+        private string MasterLog()
+        {
+            using (FileStream stream = new FileStream(Settings.GetMasterLogFilename(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Seek(masterLogStart, SeekOrigin.Begin);
+                return new StreamReader(stream).ReadToEnd();
+            }
+        }
+
+        private static string ReadLog(string file)
+        {
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        [Fact]
+        public void InvalidFolderIsLoggedAndNothingIsWatched()
+        {
+            FolderItem item = AddFolderSet("bad", "WatchFolder");
+
+            new Worker().Run();
+
+            foreach (string log in new[] { ReadLog(item.LogFile), MasterLog() })
+            {
+                Assert.Matches("Service started\n.*Error: Invalid watch folder\n.*Service stopped\n", log.Replace("\r", ""));
+                Assert.DoesNotContain("Invalid output folder", log);
+            }
+        }
+
+        [Fact]
+        public void EachSetIsWatchedUntilStop()
+        {
+            FolderItem first = AddFolderSet("first");
+            FolderItem second = AddFolderSet("second");
+            string input = Path.Combine(Directory.CreateDirectory(Path.Combine(second.WatchFolder, "sub")).FullName, "x.txt");
+            File.WriteAllText(input, "hello\n");
+
+            Worker worker = new Worker();
+            Thread thread = new Thread(worker.Run);
+            thread.Start();
+            Stopwatch clock = Stopwatch.StartNew();
+            while (!ReadLog(second.LogFile).Contains("Conversion succeeded") && clock.Elapsed < TimeSpan.FromSeconds(30))
+                Thread.Sleep(50);
+            worker.RequestStop();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
+
+            Assert.True(File.Exists(Path.Combine(second.OutputFolder, "x.pdf")));
+            Assert.True(File.Exists(Path.Combine(second.ArchiveFolder, "x.txt")));
+            Assert.False(File.Exists(input));
+            string line = input + ": Conversion succeeded";
+            Assert.Contains(line, ReadLog(second.LogFile));
+            Assert.Contains(line, MasterLog());
+            Assert.DoesNotContain(line, ReadLog(first.LogFile));
+            Assert.EndsWith("Service stopped\n", ReadLog(first.LogFile).Replace("\r", ""));
+            Assert.EndsWith("Service stopped\n", ReadLog(second.LogFile).Replace("\r", ""));
+        }
+
+        [Fact]
+        public void SettingsAreReadByFieldName()
+        {
+            SetValue(ServerKey, "metadataTitle", "Title");
+            SetValue(ServerKey, "imageQuality", 80);
+            SetValue(ServerKey, "useCMYK", 1);
+            FolderItem item = AddFolderSet("read");
+
+            Settings settings = new Settings(true);
+            settings.ReadFromRegistry(false);
+
+            Assert.Equal("Title", settings.metadataTitle);
+            Assert.Equal(80, settings.imageQuality);
+            Assert.True(settings.useCMYK);
+            Assert.Equal("", settings.metadataAuthor);
+            Assert.Equal(0, settings.selectedCMYK);
+            FolderItem read = Assert.Single(settings.folders);
+            Assert.Equal(item.WatchFolder, read.WatchFolder);
+            Assert.Equal(item.OutputFolder, read.OutputFolder);
+            Assert.Equal(item.ArchiveFolder, read.ArchiveFolder);
+            Assert.Equal(item.ErrorFolder, read.ErrorFolder);
+            Assert.Equal(item.LogFile, read.LogFile);
+        }
+
+        [Fact]
+        public void SerialNumberIsReadForEachProduct()
+        {
+            SetValue(BatchKey, "SerialNumber", "BATCH-1");
+            SetValue(ServerKey, "SerialNumber", "SERVER-2");
+
+            Assert.Equal("BATCH-1", Validation.ReadSerialNumber(Validation.PRODUCT_ID_WATCH_DESKTOP));
+            Assert.Equal("SERVER-2", Validation.ReadSerialNumber(Validation.PRODUCT_ID_WATCH_SERVICE));
+            Assert.Equal("", Validation.ReadSerialNumber(1));
+        }
+    }
+}
