@@ -44,11 +44,11 @@ namespace WatchDesktop.Tests
             return string.Join("\n", Enumerable.Range(1, count).Select(i => "line " + i)) + "\n";
         }
 
-        // Runs the Forms timer until the first batch has ended.
+        // Runs the Forms timer until the first batch has ended, and stops watching there.
         private static void WatchOneBatch(Watcher watcher)
         {
             bool ended = false;
-            watcher.OnConversionEnded += delegate { ended = true; };
+            watcher.OnConversionEnded += delegate { ended = true; watcher.StopWatching(); };
             watcher.StartWatching();
             Stopwatch clock = Stopwatch.StartNew();
             while (!ended && clock.Elapsed < TimeSpan.FromSeconds(30))

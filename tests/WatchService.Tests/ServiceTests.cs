@@ -91,7 +91,12 @@ namespace WatchService.Tests
         {
             FolderItem item = AddFolderSet("bad", "WatchFolder");
 
-            new Worker().Run();
+            Worker worker = new Worker();
+            Thread thread = new Thread(worker.Run);
+            thread.Start();
+            bool returned = thread.Join(TimeSpan.FromSeconds(30));
+            worker.RequestStop();
+            Assert.True(returned, "Run watched an invalid folder set");
 
             foreach (string log in new[] { ReadLog(item.LogFile), MasterLog() })
             {
