@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading;
 using Microsoft.Win32;
 using SylaRio;
+using TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv;
 using WatchShared;
 using Xunit;
 
@@ -112,12 +113,15 @@ namespace WatchService.Tests
             FolderItem second = AddFolderSet("second");
             string input = Path.Combine(Directory.CreateDirectory(Path.Combine(second.WatchFolder, "sub")).FullName, "x.txt");
             File.WriteAllText(input, "hello\n");
+            string bad = Path.Combine(first.WatchFolder, "bad.txt");
+            File.WriteAllText(bad, "not\0text");
 
             Worker worker = new Worker();
             Thread thread = new Thread(worker.Run);
             thread.Start();
             Stopwatch clock = Stopwatch.StartNew();
-            while (!ReadLog(second.LogFile).Contains("Conversion succeeded") && clock.Elapsed < TimeSpan.FromSeconds(30))
+            while (!(ReadLog(second.LogFile).Contains("Conversion succeeded") && ReadLog(first.LogFile).Contains(bad + ": "))
+                && clock.Elapsed < TimeSpan.FromSeconds(30))
                 Thread.Sleep(50);
             worker.RequestStop();
             Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
@@ -129,8 +133,77 @@ namespace WatchService.Tests
             Assert.Contains(line, ReadLog(second.LogFile));
             Assert.Contains(line, MasterLog());
             Assert.DoesNotContain(line, ReadLog(first.LogFile));
+
+            // The failed file goes to its own set's error folder, with its line in that set's log and Master.log.
+            Assert.True(File.Exists(Path.Combine(first.ErrorFolder, "bad.txt")));
+            Assert.False(File.Exists(bad));
+            Assert.Empty(Directory.GetFiles(first.OutputFolder));
+            string failed = bad + ": Input file is not a text document";
+            Assert.Contains(failed, ReadLog(first.LogFile));
+            Assert.Contains(failed, MasterLog());
             Assert.EndsWith("Service stopped\n", ReadLog(first.LogFile).Replace("\r", ""));
             Assert.EndsWith("Service stopped\n", ReadLog(second.LogFile).Replace("\r", ""));
+        }
+
+        // Reads the settings as Worker does and gives them to a Watcher, which applies them to the printer.
+        private static Watcher ApplyFromRegistry()
+        {
+            Settings settings = new Settings(true);
+            settings.ReadFromRegistry(false);
+            return new Watcher(settings);
+        }
+
+        [Fact]
+        public void SettingsReachThePrinter()
+        {
+            SetValue(ServerKey, "metadataTitle", "Service report");
+            SetValue(ServerKey, "paperOrientation", 1);
+            SetValue(ServerKey, "hasOwnerPassword", 1);
+            SetValue(ServerKey, "ownerPassword", "owner");
+            SetValue(ServerKey, "openPassword", "unused");
+            FolderItem item = AddFolderSet("settings");
+            File.WriteAllText(Path.Combine(item.WatchFolder, "a.txt"), "alpha\n");
+
+            Watcher watcher = ApplyFromRegistry();
+            ManualResetEvent ended = new ManualResetEvent(false);
+            watcher.OnConversionEnded += delegate { ended.Set(); };
+            watcher.StartWatching();
+            bool converted = ended.WaitOne(TimeSpan.FromSeconds(30));
+            watcher.StopWatching();
+            Assert.True(converted, "the batch did not end");
+            ProcessStartInfo start = new ProcessStartInfo("pdfinfo", "\"" + Path.Combine(item.OutputFolder, "a.pdf") + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process process = Process.Start(start))
+            {
+                string info = process.StandardOutput.ReadToEnd();
+                Assert.Contains("Service report", info);
+                Assert.Contains("792 x 612 pts", info);
+            }
+
+            // The owner password alone gives Security, the open password whose flag is off is empty;
+            // quality is held to 10.
+            PrinterSetting saved = new Printer().PrinterSetting;
+            Assert.True(saved.Security);
+            Assert.Equal("", saved.SecurityUserPassword);
+            Assert.Equal("owner", saved.SecurityOwnerPassword);
+            Assert.Equal(10, saved.ImageQuality);
+
+            // PDF/X switches Security off and sets the selected CMYK profile.
+            SetValue(ServerKey, "imageQuality", 75);
+            SetValue(ServerKey, "standardPdfX", 1);
+            SetValue(ServerKey, "selectedCMYK", 3);
+            ApplyFromRegistry();
+            saved = new Printer().PrinterSetting;
+            Assert.False(saved.Security);
+            Assert.Equal("JapanColor2001Uncoated.icc", saved.StandardCmykProfile);
+            Assert.Equal(75, saved.ImageQuality);
+
+            // So does PDF/A.
+            SetValue(ServerKey, "standardPdfX", 0);
+            SetValue(ServerKey, "standardPdfA", 1);
+            ApplyFromRegistry();
+            Assert.False(new Printer().PrinterSetting.Security);
         }
 
         [Fact]
