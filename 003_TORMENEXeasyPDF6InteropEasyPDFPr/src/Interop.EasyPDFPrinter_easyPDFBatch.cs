@@ -61,7 +61,8 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				// The list is null before the first add and after the last remove: no sink to remove.
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrintJobMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrintJobMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -115,7 +116,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrintJobMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrintJobMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -157,7 +158,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrintJobMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrintJobMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -199,7 +200,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrintJobMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrintJobMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -241,7 +242,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrintJobMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrintJobMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -331,7 +332,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrinterMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrinterMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -379,7 +380,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrinterMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrinterMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -421,7 +422,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrinterMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrinterMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -463,7 +464,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrinterMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrinterMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];
@@ -505,7 +506,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 		{
 			lock(this)
 			{
-				Int32 tmp_count = m_aEventSinkHelpers.Count;
+				Int32 tmp_count = (null == m_aEventSinkHelpers) ? 0 : m_aEventSinkHelpers.Count;
 				for (Int32 i = 0; i < tmp_count; i++)
 				{
 					_IPrinterMonitorEvents_SinkHelper tmp_sinkHelper = (_IPrinterMonitorEvents_SinkHelper)m_aEventSinkHelpers[i];

@@ -107,7 +107,8 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             try
             {
                 // len is the count before any removal. The check further down relies on that.
-                int len = m_aEventSinkHelpers.Count;
+                // The list is null before the first add and after the last remove, which counts as empty.
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -185,7 +186,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -252,7 +253,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -318,7 +319,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -384,7 +385,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -512,7 +513,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -578,7 +579,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -645,7 +646,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -711,7 +712,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {
@@ -777,7 +778,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             System.Threading.Monitor.Enter(this);
             try
             {
-                int len = m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 int index = 0;
                 if ((0 < len))
                 {

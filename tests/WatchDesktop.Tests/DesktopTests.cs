@@ -84,11 +84,17 @@ namespace WatchDesktop.Tests
         {
             Settings settings = NewSettings();
             File.WriteAllText(Path.Combine(settings.watchFolder, "a.txt"), "alpha\nbeta\n");
+            File.WriteAllText(Path.Combine(settings.watchFolder, "a.csv"), "delta\n");
             File.WriteAllText(Path.Combine(settings.watchFolder, "b.txt"), "gamma\n");
             File.WriteAllText(Path.Combine(settings.watchFolder, "c.txt"), "not\0text");
             string oldArchive = Path.Combine(settings.archiveFolder, "a.txt");
             File.WriteAllText(oldArchive, "old");
             File.SetAttributes(oldArchive, FileAttributes.ReadOnly);
+
+            // The watch folder appears only after the first scan: polling goes on and finds it.
+            string watchFolder = settings.watchFolder;
+            settings.watchFolder = Path.Combine(root, "later");
+            new Thread(() => { Thread.Sleep(1000); Directory.Move(watchFolder, settings.watchFolder); }).Start();
 
             Watcher watcher = new Watcher(settings);
             List<string> progress = new List<string>();
@@ -97,9 +103,12 @@ namespace WatchDesktop.Tests
             watcher.OnLog += (file, result, message) => logged.Add(Path.GetFileName(file) + ": " + result);
             WatchOneBatch(watcher);
 
-            Assert.Equal(new[] { "0/3", "1/3", "2/3" }, progress);
-            Assert.Equal(new[] { "a.txt: prnConversionResultOk", "b.txt: prnConversionResultOk", "c.txt: prnConversionResultFailed" }, logged.OrderBy(s => s));
-            Assert.Contains("alpha\nbeta\n", PdfText(settings.outputFolder, "a.pdf"));
+            Assert.Equal(new[] { "0/4", "1/4", "2/4", "3/4" }, progress);
+            Assert.Equal(new[] { "a.csv: prnConversionResultOk", "a.txt: prnConversionResultOk", "b.txt: prnConversionResultOk", "c.txt: prnConversionResultFailed" }, logged.OrderBy(s => s));
+            // Two files of one base name each keep their own PDF.
+            string[] texts = new[] { "a.pdf", "a (2).pdf" }.Select(pdf => PdfText(settings.outputFolder, pdf)).OrderBy(t => t).ToArray();
+            Assert.Contains("alpha\nbeta\n", texts[0]);
+            Assert.Contains("delta", texts[1]);
             Assert.Contains("gamma", PdfText(settings.outputFolder, "b.pdf"));
             Assert.False(File.Exists(Path.Combine(settings.outputFolder, "c.pdf")));
             Assert.Equal("alpha\nbeta\n", File.ReadAllText(oldArchive));
@@ -186,6 +195,9 @@ namespace WatchDesktop.Tests
             foreach (string name in new[] { "a.txt", "b.txt", "c.txt" })
                 File.WriteAllText(Path.Combine(settings.watchFolder, name), Lines(120));
 
+            // Removing a page-start handler before any was added changes nothing.
+            new Printer().PrintJob.PrintJobMonitor.OnPageStart -= (uID, page) => -1;
+
             Watcher watcher = new Watcher(settings);
             int stops = 0;
             List<string> logged = new List<string>();
@@ -210,14 +222,17 @@ namespace WatchDesktop.Tests
             Settings settings = NewSettings();
             settings.archiveFolder = Path.Combine(root, "missing");
             File.WriteAllText(Path.Combine(settings.watchFolder, "a.txt"), "alpha\n");
+            File.WriteAllText(Path.Combine(settings.watchFolder, "c.txt"), "not\0text");
 
             Watcher watcher = new Watcher(settings);
             List<string> logged = new List<string>();
-            watcher.OnLog += (file, result, message) => logged.Add(message);
+            watcher.OnLog += (file, result, message) => logged.Add(Path.GetFileName(file) + ": " + message);
             WatchOneBatch(watcher);
 
-            Assert.Equal(new[] { "Conversion succeeded", "Error archiving file" }, logged);
+            Assert.Equal(new[] { "a.txt: Conversion succeeded", "a.txt: Error archiving file", "c.txt: Input file is not a text document" }, logged.OrderBy(s => s));
             Assert.True(File.Exists(Path.Combine(settings.watchFolder, "a.txt")));
+            // A failed file still goes to the error folder.
+            Assert.Equal(new[] { "c.txt" }, Directory.GetFiles(settings.errorFolder).Select(Path.GetFileName));
         }
     }
 }

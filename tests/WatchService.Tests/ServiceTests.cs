@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Microsoft.Win32;
 using SylaRio;
@@ -113,20 +114,36 @@ namespace WatchService.Tests
             FolderItem second = AddFolderSet("second");
             string input = Path.Combine(Directory.CreateDirectory(Path.Combine(second.WatchFolder, "sub")).FullName, "x.txt");
             File.WriteAllText(input, "hello\n");
+            File.WriteAllText(Path.Combine(second.WatchFolder, "x.csv"), "world\n");
             string bad = Path.Combine(first.WatchFolder, "bad.txt");
             File.WriteAllText(bad, "not\0text");
+
+            // Removing a page-start handler before any was added changes nothing.
+            new Printer().PrintJob.PrintJobMonitor.OnPageStart -= (uID, page) => -1;
 
             Worker worker = new Worker();
             Thread thread = new Thread(worker.Run);
             thread.Start();
             Stopwatch clock = Stopwatch.StartNew();
-            while (!(ReadLog(second.LogFile).Contains("Conversion succeeded") && ReadLog(first.LogFile).Contains(bad + ": "))
+            while (!(ReadLog(second.LogFile).Contains("x.csv: Conversion succeeded") && ReadLog(first.LogFile).Contains(bad + ": "))
                 && clock.Elapsed < TimeSpan.FromSeconds(30))
                 Thread.Sleep(50);
+            // A watch folder that goes away is skipped, and the other set is still watched tick after tick.
+            Directory.Delete(first.WatchFolder, true);
+            foreach (string late in new[] { "late1.txt", "late2.txt" })
+            {
+                File.WriteAllText(Path.Combine(second.WatchFolder, late), "late\n");
+                while (!ReadLog(second.LogFile).Contains(late + ": ") && clock.Elapsed < TimeSpan.FromSeconds(50))
+                    Thread.Sleep(50);
+            }
             worker.RequestStop();
             Assert.True(thread.Join(TimeSpan.FromSeconds(30)));
+            Assert.True(File.Exists(Path.Combine(second.OutputFolder, "late2.pdf")));
 
-            Assert.True(File.Exists(Path.Combine(second.OutputFolder, "x.pdf")));
+            // x.txt in a subfolder and x.csv share a base name, and each keeps its own PDF.
+            string[] pdfs = new[] { "x.pdf", "x (2).pdf" }.Select(pdf => File.ReadAllText(Path.Combine(second.OutputFolder, pdf))).ToArray();
+            Assert.Single(pdfs, pdf => pdf.Contains("(hello)"));
+            Assert.Single(pdfs, pdf => pdf.Contains("(world)"));
             Assert.True(File.Exists(Path.Combine(second.ArchiveFolder, "x.txt")));
             Assert.False(File.Exists(input));
             string line = input + ": Conversion succeeded";

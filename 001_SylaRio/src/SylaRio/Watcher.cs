@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
@@ -111,6 +112,7 @@ namespace SylaRio
             if (ConversionStartedEvent != null)  ConversionStartedEvent();
 
             int count = 0;
+            HashSet<string> outputFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (string file in files)
             {
                 if (FilesProgressEvent != null)
@@ -118,22 +120,26 @@ namespace SylaRio
                     // The file index is zero-based. For example, with 3 files the handler sees
                     // indices 0, 1 and 2 with a count of 3.
                     FilesProgressEvent(file, count, files.Length);
-                    // A progress handler may call StopWatching, so stopping is checked right after
-                    // it. With no handler subscribed, the loop runs to the end of the batch.
-                    if (stopped)  break;
                 }
+                // A progress handler may call StopWatching, so stopping is checked right after it.
+                if (stopped)  break;
 
-                // convert
+                // convert; files of this batch that share a base name get numbered outputs,
+                // so none overwrites another
+                string outputFile = Path.Combine(outputFolder, string.Format("{0}.pdf", Path.GetFileNameWithoutExtension(file)));
+                for (int copy = 2; outputFiles.Contains(outputFile); copy++)
+                    outputFile = Path.Combine(outputFolder, string.Format("{0} ({1}).pdf", Path.GetFileNameWithoutExtension(file), copy));
+                outputFiles.Add(outputFile);
                 bool fileConverted = converter.ConvertOneDoc(
                     file,
-                    Path.Combine(outputFolder, string.Format("{0}.pdf", Path.GetFileNameWithoutExtension(file)))
+                    outputFile
                 );
 
-                // archive
+                // archive; the folder checked is the one the file goes to
                 converter.ArchiveOneDoc(
                     file,
                     Path.Combine(fileConverted ? archiveFolder : errorFolder, Path.GetFileName(file)),
-                    archiveFolder
+                    fileConverted ? archiveFolder : errorFolder
                 );
 
                 // next
@@ -176,9 +182,16 @@ namespace SylaRio
         private string[] GetFilesInDirectory(string inputDir)
         {
             // Only the top level of the folder is listed, so subfolders and their files are
-            // ignored.
-            string[] allfiles = Directory.GetFiles(inputDir, "*.*", SearchOption.TopDirectoryOnly);
-            return allfiles;
+            // ignored. A folder that cannot be listed gives null, and polling goes on.
+            try
+            {
+                string[] allfiles = Directory.GetFiles(inputDir, "*.*", SearchOption.TopDirectoryOnly);
+                return allfiles;
+            }
+            catch
+            {
+                return null;
+            }
         }
 
         public void StartWatching()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Runtime.CompilerServices;
@@ -129,25 +130,30 @@ namespace SylaRio
 
 			// For each file
 			int currfile = 0;
+			HashSet<string> outputFilenames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 			foreach(string inputFilename in filesArray)
 			{
 				// Inform progress
 				if(this.OnFilesProgressHandler != null)
 				{
 					this.OnFilesProgressHandler(inputFilename, currfile, filesArray.Length);
-
-					// Cancelled
-					if(this.stopped == true)
-						break;
 				}
 
-				// Convert file
+				// Cancelled
+				if(this.stopped == true)
+					break;
+
+				// Convert file; files of this folder that share a base name (other extension or
+				// subfolder) get numbered outputs, so none overwrites another
 				string outputFilename = Path.Combine(folder.OutputFolder, string.Format("{0}.pdf", Path.GetFileNameWithoutExtension(inputFilename)));
+				for(int copy = 2; outputFilenames.Contains(outputFilename); copy++)
+					outputFilename = Path.Combine(folder.OutputFolder, string.Format("{0} ({1}).pdf", Path.GetFileNameWithoutExtension(inputFilename), copy));
+				outputFilenames.Add(outputFilename);
 				bool conversionOK = this.converter.ConvertOneDoc(inputFilename, outputFilename);
 				// The source is always moved out of the watch folder, to the archive folder on
 				// success or the error folder on failure, so the next scan does not pick it up
-				// again.
-				this.converter.ArchiveOneDoc(inputFilename, Path.Combine(conversionOK? folder.ArchiveFolder: folder.ErrorFolder, Path.GetFileName(inputFilename)), folder.ArchiveFolder);
+				// again; the folder checked is the one it goes to.
+				this.converter.ArchiveOneDoc(inputFilename, Path.Combine(conversionOK? folder.ArchiveFolder: folder.ErrorFolder, Path.GetFileName(inputFilename)), conversionOK? folder.ArchiveFolder: folder.ErrorFolder);
 
 				// Next
 				currfile++;
@@ -206,8 +212,16 @@ namespace SylaRio
 		private static string[] GetFilesInDirectory(string inputDir)
 		{
 			// Searches subfolders too; a null or empty result means nothing to do, and the caller
-			// returns false for that folder.
-			string[] list = Directory.GetFiles(inputDir, "*.*", SearchOption.AllDirectories);
+			// returns false for that folder. A folder that cannot be listed gives null.
+			string[] list;
+			try
+			{
+				list = Directory.GetFiles(inputDir, "*.*", SearchOption.AllDirectories);
+			}
+			catch
+			{
+				list = null;
+			}
 
 			return list;
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Runtime.CompilerServices;
 using System.Configuration.Install;
 using System.ServiceProcess;
 using TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv;
@@ -129,10 +130,12 @@ namespace SylaRio
 		{
 		}
 
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private void LogMessage(string filename, string message)
 		{
 			// Opens and closes the file for every message so other readers can see each line at
-			// once; seeking to the end appends rather than overwrites.
+			// once; seeking to the end appends rather than overwrites. Synchronized, so the
+			// service thread and the timer thread never open a log at the same time.
 			using (FileStream fs = new FileStream(filename, FileMode.OpenOrCreate, FileAccess.Write))
 			{
 				using (StreamWriter writer = new StreamWriter(fs))
