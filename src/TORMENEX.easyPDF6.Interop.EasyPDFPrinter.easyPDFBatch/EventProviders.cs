@@ -24,7 +24,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 			// Locate the connection point using the GUID.
 			Guid tmp_guid = new Guid(new byte[] { 0x7e, 0xd4, 0x94, 0x20, 0xc2, 0xec, 0xb1, 0x4e, 0x8c, 0x55, 0x64, 0x6a, 0x81, 0xb5, 0x08, 0x66 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out tmp);
-			m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 
 			// The list is created together with the connection point, and both are set to null
 			// together.
@@ -303,7 +303,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFBatch
 			// Locate the connection point using the GUID.
 			Guid tmp_guid = new Guid(new byte[] { 0x8a, 0xe4, 0x98, 0xb8, 0xed, 0x56, 0x71, 0x46, 0xa4, 0xfe, 0xa0, 0x92, 0x6e, 0xab, 0x8d, 0x73 });
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out tmp);
-			m_ConnectionPoint = (UCOMIConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 
 			m_aEventSinkHelpers = new ArrayList();
 		}

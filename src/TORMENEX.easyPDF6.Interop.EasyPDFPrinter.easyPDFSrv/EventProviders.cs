@@ -57,7 +57,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
             // If the container does not expose this interface, the call fails here and the
             // provider stays uninitialised.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCPOut);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint) (pCPOut));
+            this.m_ConnectionPoint = pCPOut;
             // A new list is created only together with a new connection point, so the two are
             // always set or cleared as a pair.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
@@ -474,7 +474,7 @@ namespace TORMENEX.easyPDF6.Interop.EasyPDFPrinter.easyPDFSrv
                         44,
                         236});
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCPOut);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint) (pCPOut));
+            this.m_ConnectionPoint = pCPOut;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         

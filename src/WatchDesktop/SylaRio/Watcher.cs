@@ -185,8 +185,7 @@ namespace SylaRio
             // ignored. A folder that cannot be listed gives null, and polling goes on.
             try
             {
-                string[] allfiles = Directory.GetFiles(inputDir, "*.*", SearchOption.TopDirectoryOnly);
-                return allfiles;
+                return Directory.GetFiles(inputDir, "*.*", SearchOption.TopDirectoryOnly);
             }
             catch
             {

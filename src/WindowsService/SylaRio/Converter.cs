@@ -322,8 +322,7 @@ namespace SylaRio
             // Records whether the catch block already logged the result, so the log after the try
             // does not report the same file twice. If no log handler is attached, nothing is
             // logged on either path.
-            bool dummy;
-            dummy = false;
+            bool logged = false;
             try
             {
                 // The timeouts are copied onto the job before every document, because
@@ -337,10 +336,10 @@ namespace SylaRio
                 if (Log != null)
                 {
                     Log(inputPathname, printer.PrintJob.ConversionResult, printer.PrintJob.ConversionResultMessage);
-                    dummy = true;
+                    logged = true;
                 }
             }
-            if (Log != null && !dummy)
+            if (Log != null && !logged)
             {
                 Log(inputPathname, printer.PrintJob.ConversionResult, printer.PrintJob.ConversionResultMessage);
             }
