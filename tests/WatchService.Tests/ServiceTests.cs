@@ -76,16 +76,19 @@ namespace WatchService.Tests
 
         private string MasterLog()
         {
-            using (FileStream stream = new FileStream(Settings.GetMasterLogFilename(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                stream.Seek(masterLogStart, SeekOrigin.Begin);
-                return new StreamReader(stream).ReadToEnd();
-            }
+            return ReadLog(Settings.GetMasterLogFilename(), masterLogStart);
         }
 
-        private static string ReadLog(string file)
+        // Shares the file for writing, as the service may be writing the log while the test reads it.
+        private static string ReadLog(string file, long start = 0)
         {
-            return File.Exists(file) ? File.ReadAllText(file) : "";
+            if (!File.Exists(file))
+                return "";
+            using (FileStream stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Seek(start, SeekOrigin.Begin);
+                return new StreamReader(stream).ReadToEnd();
+            }
         }
 
         [Fact]
