@@ -136,10 +136,11 @@ namespace SylaRio
                 );
 
                 // archive; the folder checked is the one the file goes to
+                string targetFolder = fileConverted ? archiveFolder : errorFolder;
                 converter.ArchiveOneDoc(
                     file,
-                    Path.Combine(fileConverted ? archiveFolder : errorFolder, Path.GetFileName(file)),
-                    fileConverted ? archiveFolder : errorFolder
+                    Path.Combine(targetFolder, Path.GetFileName(file)),
+                    targetFolder
                 );
 
                 // next

@@ -153,7 +153,8 @@ namespace SylaRio
 				// The source is always moved out of the watch folder, to the archive folder on
 				// success or the error folder on failure, so the next scan does not pick it up
 				// again; the folder checked is the one it goes to.
-				this.converter.ArchiveOneDoc(inputFilename, Path.Combine(conversionOK? folder.ArchiveFolder: folder.ErrorFolder, Path.GetFileName(inputFilename)), conversionOK? folder.ArchiveFolder: folder.ErrorFolder);
+				string targetFolder = conversionOK? folder.ArchiveFolder: folder.ErrorFolder;
+				this.converter.ArchiveOneDoc(inputFilename, Path.Combine(targetFolder, Path.GetFileName(inputFilename)), targetFolder);
 
 				// Next
 				currfile++;
@@ -213,17 +214,14 @@ namespace SylaRio
 		{
 			// Searches subfolders too; a null or empty result means nothing to do, and the caller
 			// returns false for that folder. A folder that cannot be listed gives null.
-			string[] list;
 			try
 			{
-				list = Directory.GetFiles(inputDir, "*.*", SearchOption.AllDirectories);
+				return Directory.GetFiles(inputDir, "*.*", SearchOption.AllDirectories);
 			}
 			catch
 			{
-				list = null;
+				return null;
 			}
-
-			return list;
 		}
 		#endregion
 
